@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Drives a two-stage progress bar. Stage one loads water (waterFill) and stage two reaches the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// One trigger zone, identified by collidername as "Pick", "Mid" or "Drop".
@@ -52,8 +51,10 @@ void Start () {
 		check_pick = false;
 		// Starts true, so Drop requires only the Pick step.
 		check_mid = true;
-		// Clears the stored pick flag at the start of each level.
-		PlayerPrefs.SetInt("check_pick", 0);
+		// Clears the stored pick flag at the start of each level. Only the Pick zone does, as
+		// the other zones start when first shown, after the pick.
+		if (string.Compare(collidername,"Pick") == 0)
+			PlayerPrefs.SetInt("check_pick", 0);
 
 	}
 	void OnCollisionEnter(Collision col) {
@@ -77,6 +78,7 @@ void Start () {
 
 	void OnTriggerEnter(Collider other){
 		enterCollider =true;
+		ShowToast();
 	}
 
 	/// <summary>
@@ -120,7 +122,7 @@ void Start () {
 		}
 	}
 
-	void onTriggerExit(Collider other){
+	void OnTriggerExit(Collider other){
 		print("Trigger Exit");
 		Debug.Log("Exit Collider: " + other);
 	}
@@ -164,6 +166,7 @@ void Start () {
 		}
 		else if (string.Compare(collidername,"Drop") == 0){
 			Debug.Log("CollisionDetection: Drop");
+			check_pick = PlayerPrefs.GetInt("check_pick") == 1;
 			Debug.Log("CollisionDetection: Drop check_pick: "+ check_pick);
 			Debug.Log("CollisionDetection: Drop check_mid:"+ check_mid );
 			if (check_pick && check_mid) {

@@ -40,6 +40,7 @@ public class LevelSelectionBehaviour : MonoBehaviour {
 
 	void checkForUnlock()
 	{
+		StaticVariables.UnlockedLevel = PlayerPrefs.GetInt("UnlockedLevel");
 
 		// Hides locks[0] through locks[UnlockedLevel-2]. For example, UnlockedLevel 4 hides locks
 		// 0–2.
