@@ -31,32 +31,35 @@ public class Program {
 		GameObject truck = GameObject.Find("Truck");
 		GameObject spray = Engine.scene.FirstOrDefault(o => o.GetComponent<fireStop>() != null);
 		string phase = word.Length > 2 ? char.ToUpper(word[2][0]) + word[2].Substring(1) : "";
-		int frames;
-		if (word.Length > 1 && target == null && word[0] != "wait")
-			Console.WriteLine("No object named " + word[1]);
-		else if (word[0] == "tap" && target != null) {
+		int count = 1;
+		double seconds;
+		if (word[0] == "wait" && word.Length > 1 && double.TryParse(word[1], out seconds)) {
+			for (long frames = (long)Math.Round(seconds / 0.02); frames > 0; frames--)
+				Engine.Frame();
+		} else if (!new[] { "tap", "touch", "trigger", "hit", "show" }.Contains(word[0]) || word.Length < 2)
+			Console.WriteLine("Unknown command: " + string.Join(" ", word));
+		else if (target == null || (word[0] == "trigger" && truck == null))
+			Console.WriteLine("No object named " + (target == null ? word[1] : "Truck"));
+		else if (word[0] == "tap") {
 			target.SendMessage("OnMouseDown");
 			Engine.Frame();
-		} else if (word[0] == "touch" && target != null && (phase == "Began" || phase == "Ended"))
+		} else if (word[0] == "touch" && (phase == "Began" || phase == "Ended"))
 			Engine.Frame(new Touch { position = new Vector2(target.transform.position.x, target.transform.position.y), phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), phase) });
-		else if (word[0] == "trigger" && target != null && truck != null && (phase == "Enter" || phase == "Stay" || phase == "Exit")) {
-			for (int i = 0; i < (word.Length > 3 ? int.Parse(word[3]) : 1); i++) {
+		else if (word[0] == "trigger" && (phase == "Enter" || phase == "Stay" || phase == "Exit") && (word.Length < 4 || int.TryParse(word[3], out count))) {
+			for (int i = 0; i < count; i++) {
 				Engine.Send(truck, "OnTrigger" + phase, target.GetComponent<Collider>());
 				Engine.Send(target, "OnTrigger" + phase, truck.GetComponent<Collider>());
 				Engine.Frame();
 			}
-		} else if (word[0] == "hit" && target != null && spray != null) {
+		} else if (word[0] == "hit" && spray != null) {
 			Engine.Send(spray, "OnParticleCollision", target);
 			Engine.Frame();
-		} else if (word[0] == "wait" && word.Length > 1) {
-			for (frames = (int)Math.Round(double.Parse(word[1]) / 0.02); frames > 0; frames--)
-				Engine.Frame();
-		} else if (word[0] == "show" && target != null) {
+		} else if (word[0] == "hit")
+			Console.WriteLine("No water spray");
+		else if (word[0] == "show") {
 			TextMesh text = target.GetComponent<TextMesh>();
 			Console.WriteLine(target.name + ": " + (target.activeInHierarchy ? "shown" : "hidden") + (target.transform.parent != null ? ", under " + target.transform.parent.name : "") + (text != null ? ", text \"" + text.text + "\"" : "") + ", position " + target.transform.position + ", scale " + target.transform.localScale);
-		} else if (word[0] == "hit" && target != null)
-			Console.WriteLine("No water spray");
-		else
+		} else
 			Console.WriteLine("Unknown command: " + string.Join(" ", word));
 	}
 
@@ -113,6 +116,8 @@ public class Program {
 			Under("GameOverPopup", "RestartGO MainmenuGO");
 			Under("GameCompletePopUp", "RestartGC ContinueGC MainmenuGC");
 			Under("TimerBG", "Timer");
+			Under("Bar", "YellowBar");
+			Under("ZoneBar", "ZoneYellowBar");
 			Hide("PickPoint2 MidPoint DropPoint Bar ZoneBar InnerCamera FireCamera EasyTouch Joystick FireBtn CollisionAudio PickToast MidToast DropToast RefillToast UnloadToast Timer PausePopup GameCompletePopUp GameOverPopup LoadCamera");
 		} else if (level == "MapSelection") {
 			Buttons("Back " + Names("Map", 1, 4, " "));

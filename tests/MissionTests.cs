@@ -5,7 +5,7 @@ public class MissionTests {
 	[Fact]
 	public void WaterStageFillsTheBarThenShowsTheFireZone () {
 		string output = Start.Run(Start.Level1 + "trigger PickPoint1 stay 25; show YellowBar; trigger PickPoint1 stay 26; show Bar; show YellowBar; show PickPoint1; show PickPoint2");
-		Assert.Matches("(?s)YellowBar: shown, position \\(0, 0, 0\\), scale \\(0.5, 1, 1\\).*Bar: hidden.*scale \\(0, 1, 1\\).*PickPoint1: hidden.*PickPoint2: shown", output);
+		Assert.Matches("(?s)YellowBar: shown, under Bar, position \\(0, 0, 0\\), scale \\(0.5, 1, 1\\).*Bar: hidden.*scale \\(0, 1, 1\\).*PickPoint1: hidden.*PickPoint2: shown", output);
 	}
 
 	[Fact]
