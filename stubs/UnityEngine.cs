@@ -308,7 +308,7 @@ namespace UnityEngine {
 	/// build order and makes a level's objects in build.
 	/// </summary>
 	public static class Engine {
-		public class Later {
+		internal class Later {
 			public MonoBehaviour script;
 			public string method;
 			public double due;
