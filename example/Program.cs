@@ -79,6 +79,7 @@ public class Program {
 			Wire(Make<LevelSelectionBehaviour>("LevelSelection"), "levels=" + Names("Level", 1, 10, ",") + " locks=" + Names("Lock", 2, 11, ",") + " backButton=Back LoadCamera");
 			Hide("LoadCamera");
 		} else if (level == "GamePlay") {
+			GamePlayBehaviour play = Make<GamePlayBehaviour>("GamePlay");
 			CarCollisionBehaviourScript truck = Make<CarCollisionBehaviourScript>("Truck");
 			truck.gameObject.AddComponent<Collider>();
 			truck.gameObject.AddComponent<Rigidbody>();
@@ -90,7 +91,6 @@ public class Program {
 				detection.missionDone = new Sprite { name = "MissionDone" };
 			}
 			LevelHandler handler = Make<LevelHandler>("Level");
-			GamePlayBehaviour play = Make<GamePlayBehaviour>("GamePlay");
 			Lightmanagescript siren = Make<Lightmanagescript>("Siren");
 			Buttons("Pause Camera ResumeGP RestartGP RestartGO RestartGC ContinueGC MainmenuGP MainmenuGO MainmenuGC");
 			Make<Collider>("PickPoint2");

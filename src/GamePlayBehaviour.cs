@@ -22,8 +22,9 @@ public class GamePlayBehaviour : MonoBehaviour {
 	public bool stopTime;
 
 	/// <summary>
-	/// Static so other scripts can signal completion without a reference. Update clears it as soon
-	/// as it reads it.
+	/// Static so other scripts can signal completion without a reference. It stays set until the
+	/// complete popup shows, or the next level starts, so every script that reads it in Update sees
+	/// it, whatever their order.
 	/// </summary>
 	public static bool gameComplete = false;
 
@@ -33,6 +34,7 @@ public class GamePlayBehaviour : MonoBehaviour {
 		// Reset because pause and game-over set timeScale to 0, and that value survives a scene
 		// load.
 		Time.timeScale = 1;
+		gameComplete = false;
 
 		if(StaticVariables.CurrentLevel == 1)
 		{
@@ -150,11 +152,11 @@ public class GamePlayBehaviour : MonoBehaviour {
 				print ("Seconds" + seconds);
 			}
 		}
-		if(gameComplete == true)
+		// A pending popup means the completion is handled already, also after a resume, so the
+		// unlock and the delayed popup happen once.
+		if(gameComplete == true && !IsInvoking ("GameCompletFunction"))
 		{	
 
-			// Cleared first so the unlock and the delayed popup happen once.
-			gameComplete = false;
 			stopTime = true;
 
 			// Progress advances only when the highest unlocked level is finished. With
@@ -202,6 +204,7 @@ public class GamePlayBehaviour : MonoBehaviour {
 
 	void GameCompletFunction()
 	{
+		gameComplete = false;
 		GameObject.Find("UnityAds").SendMessage("ShowUnityVideo");
 		PauseButton.SetActive(false);
 		GameCompletePopUp.SetActive(true);

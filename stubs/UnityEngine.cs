@@ -113,6 +113,10 @@ namespace UnityEngine {
 			Engine.invokes.Add(new Engine.Later { script = this, method = methodName, due = Engine.time + time, repeat = repeatRate });
 		}
 
+		public bool IsInvoking (string methodName) {
+			return Engine.invokes.Any(l => l.script == this && l.method == methodName);
+		}
+
 		public void StartCoroutine (IEnumerator routine) {
 			if (routine.MoveNext())
 				Engine.coroutines.Add(Tuple.Create(this, routine));

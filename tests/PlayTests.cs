@@ -28,8 +28,8 @@ public class PlayTests {
 
 	[Fact]
 	public void RestartReloadsThePlayLevelWithTimeRunningAndMainMenuLeavesIt () {
-		string output = Start.Run(Start.Level1 + "tap Pause; tap RestartGP; wait 1; show Timer; tap Pause; tap MainmenuGP");
-		Assert.Matches("(?s)Loaded level 2: GamePlay.*Loaded level 2: GamePlay.*\"1:28\".*Loaded level 0: MainMenu", output);
+		string output = Start.Run(Start.Level1 + Start.FireStage + "touch FireBtn began; hit Cube; hit Cube; hit Cube; hit Cube; tap Pause; hit Cube; tap RestartGP; wait 1.2; show Timer; show GameCompletePopUp; tap Pause; tap MainmenuGP");
+		Assert.Matches("(?s)Loaded level 2: GamePlay.*Loaded level 2: GamePlay.*\"1:28\".*GameCompletePopUp: hidden.*Loaded level 0: MainMenu", output);
 	}
 
 	[Fact]
