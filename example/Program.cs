@@ -29,7 +29,7 @@ public class Program {
 			return;
 		GameObject target = Engine.scene.FirstOrDefault(o => word.Length > 1 && o.name == word[1]);
 		GameObject truck = GameObject.Find("Truck");
-		GameObject spray = Engine.scene.FirstOrDefault(o => o.GetComponent<fireStop>() != null);
+		GameObject spray = Engine.scene.FirstOrDefault(o => o.GetComponent<FireStop>() != null);
 		string phase = word.Length > 2 ? char.ToUpper(word[2][0]) + word[2].Substring(1) : "";
 		int count = 1;
 		double seconds;
@@ -105,7 +105,7 @@ public class Program {
 			for (int i = 1; i <= 4; i++)
 				Make<SpriteRenderer>("Point" + i);
 			made["WaterSpray"] = Engine.Prefab("WaterSpray");
-			made["WaterSpray"].AddComponent<fireStop>();
+			made["WaterSpray"].AddComponent<FireStop>();
 			Wire(truck, "PickPoint1 PickPoint2 HudCamera prefab=WaterSpray WaterPoint FinalPosOBj=FinalPos Bar YellowBar inCamera=InnerCamera outCamera=OuterCamera FireCamera EasyTouch Joystick RacePedal BrakePedal cameraBtn=Camera GearBox Steering FireBtn CollisionAudio");
 			foreach (string zone in zones)
 				Wire(made[zone == "Pick" ? "PickPoint1" : zone + "Point"].GetComponent<CollisionDetection>(), "PickPoint1 PickPoint2 MidPoint DropPoint Vehicle=Truck point=Point1,Point2,Point3,Point4 PickToast MidToast DropToast RefillToast UnloadToast TimerText=Timer GameComplete=GameCompletePopUp GameOver=GameOverPopup Bar=ZoneBar yellowBar=ZoneYellowBar inCamera=InnerCamera outCamera=OuterCamera FireCamera");

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class fireStop : MonoBehaviour {
+public class FireStop : MonoBehaviour {
 	public ParticleEmitter fireParticle;
 
 	// Use this for initialization
