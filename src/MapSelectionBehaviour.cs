@@ -16,13 +16,13 @@ public class MapSelectionBehaviour : MonoBehaviour {
 		Coin.text = PlayerPrefs.GetInt ("TotalCoin").ToString ();
 		checkMap();
 
-		// Expects four map buttons. Tagging is zero-based, so LFunction adds 1.
+		// Expects four map buttons. Tagging is zero-based, so MapFunction adds 1.
 		for (int i = 0; i <= 3; i++) {
 
 			DialogButton btnLevel = levels[i].gameObject.GetComponent(typeof(DialogButton)) as DialogButton;
 			if(btnLevel != null)
 			{
-				btnLevel.TouchDown_Click_Event+=LFunction;
+				btnLevel.TouchDown_Click_Event+=MapFunction;
 				btnLevel.Tagging = i;
 			}
 
@@ -55,7 +55,7 @@ public class MapSelectionBehaviour : MonoBehaviour {
 		}
 	}
 
-	void LFunction(GameObject sender)
+	void MapFunction(GameObject sender)
 	{
 		StaticVariables.CurrentMap = sender.gameObject.GetComponent<DialogButton>().Tagging+1;
 		// Stored both statically and in prefs, so the choice survives a restart.
